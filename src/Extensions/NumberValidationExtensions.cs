@@ -41,4 +41,20 @@ internal static class NumberValidationExtensions
         if(number.CompareTo(other) < 0)
             throw new ArgumentOutOfRangeException(caller, $"The value of {caller} must be greater than or equal to {other}.");
     }
+    
+    /// <summary>
+    /// Zero fails this check; the value must be greater than zero.
+    /// </summary>
+    internal static void EnsurePositive<TNumber>(this TNumber number, [CallerArgumentExpression(nameof(number))] string caller = "") where TNumber : INumber<TNumber>
+    {
+        number.EnsureGreaterThan(TNumber.Zero, caller);
+    }
+    
+    /// <summary>
+    /// Zero passes this check; only negative values throw.
+    /// </summary>
+    internal static void EnsureZeroOrPositive<TNumber>(this TNumber number, [CallerArgumentExpression(nameof(number))] string caller = "") where TNumber : INumber<TNumber>
+    {
+        number.EnsureGreaterThanOrEqualTo(TNumber.Zero, caller);
+    }
 }

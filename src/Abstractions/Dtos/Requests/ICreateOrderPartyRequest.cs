@@ -1,0 +1,7 @@
+namespace DraviTra.Abstractions.Dtos.Requests;
+
+public interface ICreateOrderPartyRequest
+{
+    string Id { get; }
+    string Name { get; }
+}
