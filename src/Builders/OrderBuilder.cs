@@ -37,7 +37,7 @@ public class OrderBuilder : IOrderBuilder
         if (!string.IsNullOrWhiteSpace(request.Number))
             Numbered(request.Number);
         OwnedBy(request.BusinessId);
-        Party(cb => BuildParty(cb, party));
+        Party(partyBuilder => BuildParty(partyBuilder, party));
         BuildItems(request.GetItems<ICreateOrderItemRequest>());
     }
 
