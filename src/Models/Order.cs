@@ -49,16 +49,16 @@ public class Order : IOrder
 	{
 		get
 		{
-			var totalPerCurrency = new Dictionary<string, decimal>();
+			var subtotalPerCurrency = new Dictionary<string, decimal>();
 			foreach (var item in Items)
 			{
-				if (!totalPerCurrency.ContainsKey(item.Currency))
-					totalPerCurrency[item.Currency] = decimal.Zero;
+				if (!subtotalPerCurrency.ContainsKey(item.Currency))
+					subtotalPerCurrency[item.Currency] = decimal.Zero;
                 
-				totalPerCurrency[item.Currency] += item.Subtotal;
+				subtotalPerCurrency[item.Currency] += item.Subtotal;
 			}
 
-			return totalPerCurrency;
+			return subtotalPerCurrency;
 		}
 	}
 }
