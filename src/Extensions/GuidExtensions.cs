@@ -6,11 +6,11 @@ namespace DraviTra.Extensions;
 internal static class GuidExtensions
 {
 	internal static void EnsureNotDefaultOrEmpty(this Guid guid,
-		[CallerArgumentExpression(nameof(guid))] string? callerMemberName = null)
+		[CallerArgumentExpression(nameof(guid))] string? caller = null)
 	{
 		// default(Guid) and Guid.Empty are the same value. The message uses the caller's argument
 		// expression as the name.
 		if (guid == default || guid == Guid.Empty)
-			throw new InvalidDataException(callerMemberName + " cannot be empty");
+			throw new InvalidDataException(caller + " cannot be empty");
 	}
 }
